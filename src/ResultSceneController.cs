@@ -12,7 +12,7 @@ public class ResultSceneController : MonoBehaviour {
 	private bool isNext;	
 	/// <summary>
 	/// Every level reaching the lookup must have an entry here; a level without one throws
-	/// KeyNotFoundException, so LV_NONE on a non-failed round would fail.
+	/// KeyNotFoundException, so LV_NON on a non-failed round would fail.
 	/// </summary>
 	private Dictionary<GameData.LEVEL,string> RESULT_PIC_NAME_DIC = new Dictionary<GameData.LEVEL,string>()
 	{
@@ -70,7 +70,7 @@ public class ResultSceneController : MonoBehaviour {
 		timeTxt.text = SingletonMonoBehaviour<GameData>.Instance.Time.ToString(".##") + " Seconds";
 		
 		// Level:なしとLevel:素人は結果を見せない
-		if ( GameData.LEVEL.LV_NONE == SingletonMonoBehaviour<GameData>.Instance.GetLevel() ||
+		if ( GameData.LEVEL.LV_NON == SingletonMonoBehaviour<GameData>.Instance.GetLevel() ||
 			GameData.LEVEL.LV_SHIROUTO == SingletonMonoBehaviour<GameData>.Instance.GetLevel() ) {
 			// The text is already filled in; only hiding it keeps the time from view for these two
 			// levels.
