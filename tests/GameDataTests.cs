@@ -1,9 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-// The engine stand-in is one static world: tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class GameDataTests {
     public GameDataTests() { Engine.Reset(); }
 
