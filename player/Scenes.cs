@@ -13,7 +13,7 @@ public static class Scenes {
         Engine.AddScene("Title", Title);
         Engine.AddScene("Game", Game);
         Engine.AddScene("Result", Result);
-        Engine.AddScene("Continue", () => Make("ContinueSceneController").AddComponent<ContinueSceneController>());
+        Engine.AddScene("Continue", Continue);
     }
 
     // Readers of input come first, as the script execution order puts them.
@@ -79,6 +79,10 @@ public static class Scenes {
         Generate(stars, Effect<ResultStarEffect>("Star"), 0.2f, 50, new Vector2(4, 3), 0);
         var steam = Make("ResultSteamEffectGenerator", null, 0, -1).AddComponent<EffectGenerator>();
         Generate(steam, Effect<ResultSteamEffect>("Steam"), 0.3f, 100, new Vector2(2, 0.5f), 0.5f);
+    }
+
+    static void Continue() {
+        Make("ContinueSceneController").AddComponent<ContinueSceneController>();
     }
 
     static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0) {

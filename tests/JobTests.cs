@@ -18,6 +18,15 @@ public class JobTests : PlayerTest {
     }
 
     [Fact]
+    public void AdGeneSDKSetsUpTheAdsAtTheStartAndLogsTheSDKsNotice() {
+        Load("Logo");
+        Frames(1);
+        Assert.Equal("YOUR_ANDROID_LOCATION_ID", ADGUnitySDK.AndroidLocationID);
+        Assert.Equal("CENTER TOP", ADGUnitySDK.Where);
+        Assert.Equal(1, Printed("ADGFailedToReceiveAd: no ad network"));
+    }
+
+    [Fact]
     public void NoticeShowsTheSafetyTextsAndAgreeLoadsTitleOnce() {
         Load("Notice");
         Play("wait 0.1");

@@ -82,6 +82,6 @@ namespace UnityEngine {
         public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 
         // max excluded.
-        public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
+        public static int Range(int min, int max) { return random.Next(min, max); }
     }
 }
