@@ -184,9 +184,10 @@ public class EffectGenerator : MonoBehaviour {
 		// 発生座標を指定エリア内にする
 		float randX = UnityEngine.Random.Range( 0, this.targetSize.x ) - this.targetSize.x / 2;
 		float randY = UnityEngine.Random.Range( 0, this.targetSize.y ) - this.targetSize.y / 2;
-		// Unlike NoodleGenerator, the spawn area is centred on the TargetRect child rather than on
-		// this object.
-		obj.transform.position = new Vector3( this.targetRectGameObj.transform.position.x + randX, this.targetRectGameObj.transform.position.y + randY, 0);
+		// Unlike NoodleGenerator, the spawn area is centred on the TargetRect child, or on this
+		// object where there is none.
+		var center = ( null != this.targetRectGameObj ) ? this.targetRectGameObj.transform.position : this.transform.position;
+		obj.transform.position = new Vector3( center.x + randX, center.y + randY, 0);
 
 		// 射出方向の乱れを設定
 		EffectBase effectBase = obj.GetComponent<EffectBase>();

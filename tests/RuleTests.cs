@@ -126,11 +126,16 @@ public class RuleTests : PlayerTest {
         Load("Logo");
         GameData.Instance.Time = 36.5f;
         Engine.LoadScene("Result");
-        Assert.NotEqual(0, Spawned("Steam(Clone)", 60, (position, velocity) => {
+        Action<Vector3, Vector3> aroundSteam = (position, velocity) => {
             Assert.InRange(position.x, -1, 1);
             Assert.InRange(position.y, -1.25f, -0.75f);
             Assert.Equal(new Vector3(0, 0.5f, 0), velocity);
-        }));
+        };
+        Assert.NotEqual(0, Spawned("Steam(Clone)", 60, aroundSteam));
+        // Without a TargetRect child the generator spawns around itself.
+        Engine.LoadScene("Result");
+        GameObject.Find("ResultSteamEffectGenerator/TargetRect").transform.SetParent(null);
+        Assert.NotEqual(0, Spawned("Steam(Clone)", 60, aroundSteam));
     }
 
     [Fact]
