@@ -24,6 +24,7 @@ public class FadeManager : SingletonMonoBehaviour<FadeManager>
 	new protected void Awake()
 	{
 		base.Awake();
+		if(this != Instance) return;
 		
 		// The object survives scene loads so the coroutine can finish the fade-in after the old
 		// scene is replaced.

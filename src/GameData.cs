@@ -64,6 +64,7 @@ public class GameData : SingletonMonoBehaviour<GameData>
 	new protected void Awake()
 	{
 		base.Awake();
+		if(this != Instance) return;
 
 		isFailure = false;
 		time = 0;

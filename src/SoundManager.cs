@@ -33,6 +33,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 	protected  void Awake () {
 		// シングルトン
 		base.Awake ();
+		if (this != Instance) return;
 		// シーン遷移を飛ばす
 		DontDestroyOnLoad (gameObject);
 		// A listener is added only when none in the scene is enabled, including when there are
