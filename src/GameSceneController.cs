@@ -98,12 +98,12 @@ public class GameSceneController : MonoBehaviour {
 
 		GameObject ret = FindEx( name_ );
 		if( null == ret ) {
-			return ( T )( System.Object )null;
+			return null;
 		}
 		T cmp = ret.GetComponent<T>();
 		if( null == cmp ) {
 			Debug.Log( "WARNING : " + name_ + " から " + typeof( T ).ToString() + " が見つかりませんでした" );
-			return ( T )( System.Object )null;
+			return null;
 		}
 		return cmp;
 	}
