@@ -190,7 +190,7 @@ public class GameSceneController : MonoBehaviour {
 			// 左が 1 右が -1
 
 			// 傾きを取ってくる
-			float steamrad = 360f / ( Mathf.PI * 2f ) * this.rule.Rad - 90f;
+			float steamrad = Mathf.Rad2Deg * this.rule.Rad - 90f;
 
 			// 設定しちゃう
 			if( null != this.steamOfset ) {
@@ -198,7 +198,7 @@ public class GameSceneController : MonoBehaviour {
 			}
 
 			// 傾きを取ってくる
-			float stemEjcRad = 360 / ( Mathf.PI * 2 ) * -this.rule.Rad - 90;
+			float stemEjcRad = Mathf.Rad2Deg * -this.rule.Rad - 90;
 
 			// 発射設定
 			if( null != this.steameGenerator ) {
@@ -222,7 +222,7 @@ public class GameSceneController : MonoBehaviour {
 
 
 			// 傾きを取ってくる
-			float rad = 360f / ( Mathf.PI * 2f ) * this.rule.Rad - 90f;
+			float rad = Mathf.Rad2Deg * this.rule.Rad - 90f;
 
 			// 設定しちゃう
 			if( null != this.oyuOffset01 && null != this.oyuOffset02 && null != this.oyuOffset03 ) {
@@ -238,14 +238,14 @@ public class GameSceneController : MonoBehaviour {
 
 				// 揺れを取ってくるが
 				float yureRad = Mathf.Sin( yure ) * YURE_FACT * ( this.rule.YuAmount / 100f );
-				yureRad = 360f / ( Mathf.PI * 2f ) * yureRad;
+				yureRad = Mathf.Rad2Deg * yureRad;
 
 				// 揺れるぞー
 				this.yure += YURE_CYCLE;
 
 
 				// 傾きを取ってくる
-				float yumenRad = 360f / ( Mathf.PI * 2f ) * this.rule.Rad - 90f;
+				float yumenRad = Mathf.Rad2Deg * this.rule.Rad - 90f;
 
 				// 設定しちゃう
 				this.yumenOfs.transform.eulerAngles = new Vector3( 0, 0, yumenRad + yureRad );
