@@ -237,7 +237,7 @@ public class GameSceneController : MonoBehaviour {
 			if( null != this.yumenOfs ) {
 
 				// 揺れを取ってくるが
-				float yureRad = Mathf.Sin( yure ) * YURE_FACT * ( this.rule.YuAmount / 100f );
+				float yureRad = Mathf.Sin( yure ) * YURE_FACT * ( this.rule.YuAmount / GameRule.INIT_YU_AMOUNT );
 				yureRad = Mathf.Rad2Deg * yureRad;
 
 				// 揺れるぞー
@@ -257,7 +257,7 @@ public class GameSceneController : MonoBehaviour {
 				var pos = this.yumenStartPos;
 
 				// Surface shifts up 0.035 per unit of oil lost, e.g. 3.5 units when empty.
-				float temp = 100f - this.rule.YuAmount;
+				float temp = GameRule.INIT_YU_AMOUNT - this.rule.YuAmount;
 				temp *= SETBACK_FACT;
 
 				pos.y += temp;
