@@ -124,11 +124,11 @@ public class OyuController : MonoBehaviour {
 		trans.localScale = currScl;
 
 		if( 0 >= currScl.x ) {
-			var color = this.gameObject.GetComponent<UnityEngine.SpriteRenderer>();
-			color.color = new Color( 0f, 0f, 0f, 0f );
+			var sprRender = this.gameObject.GetComponent<UnityEngine.SpriteRenderer>();
+			sprRender.color = new Color( 0f, 0f, 0f, 0f );
 		} else {
-			var color = this.gameObject.GetComponent<UnityEngine.SpriteRenderer>();
-			color.color = new Color( 1f, 1f, 1f, 1f );
+			var sprRender = this.gameObject.GetComponent<UnityEngine.SpriteRenderer>();
+			sprRender.color = new Color( 1f, 1f, 1f, 1f );
 		}
 
 
