@@ -96,7 +96,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 			throw new System.ArgumentException (seName_ + " not found", "seName");
 		}
 
-		Func<AudioSource, AudioClip, bool> stopper = delegate(AudioSource audioSource_, AudioClip audioClip_) {
+		Func<AudioSource, AudioClip, bool> isPlayingClip = delegate(AudioSource audioSource_, AudioClip audioClip_) {
 			if ( audioSource_.clip.name != audioClip_.name) return false; // 名前が違うなら無視
 			if ( audioSource_.isPlaying == false) return false; // 鳴っていないなら無視
 			return true; // 再生中
@@ -104,7 +104,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 
 		var ac = this.seDict[seName_];
 
-		var ausorce = this.seSources.FirstOrDefault(audioSource => stopper(audioSource, ac));
+		var ausorce = this.seSources.FirstOrDefault(audioSource => isPlayingClip(audioSource, ac));
 
 		if(ausorce == null){
 			return false;
