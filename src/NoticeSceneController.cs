@@ -41,7 +41,7 @@ public class NoticeSceneController : MonoBehaviour {
                 // The English notice is longer, so its box is 100 units taller.
                 if(TextSet.GetInstance().IsJP) {
                     r.sizeDelta = new Vector2(JP_W,JP_H);
-                    r.position = ob.transform.position + new Vector3(EN_X,EN_Y,0);
+                    r.position = ob.transform.position + new Vector3(JP_X,JP_Y,0);
                 } else {
                     r.sizeDelta = new Vector2(EN_W, EN_H);
                     r.position = ob.transform.position + new Vector3(EN_X, EN_Y, 0);
