@@ -257,10 +257,10 @@ public class GameSceneController : MonoBehaviour {
 				var pos = this.yumenStartPos;
 
 				// Surface shifts up 0.035 per unit of oil lost, e.g. 3.5 units when empty.
-				float temp = GameRule.INIT_YU_AMOUNT - this.rule.YuAmount;
-				temp *= SETBACK_FACT;
+				float setback = GameRule.INIT_YU_AMOUNT - this.rule.YuAmount;
+				setback *= SETBACK_FACT;
 
-				pos.y += temp;
+				pos.y += setback;
 				this.yumen.transform.localPosition = pos;
 			}
 
