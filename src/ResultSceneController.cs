@@ -57,9 +57,9 @@ public class ResultSceneController : MonoBehaviour {
 		Sprite resPic = Resources.Load<Sprite>( picName );
 		// （リソース取得できたら）
 		if ( null != resPic ) {
-			GameObject cmdImgObj = GameObject.Find("Image_BG");
-			Image cmdImage = cmdImgObj.GetComponent<Image>();
-			cmdImage.sprite  = resPic;
+			GameObject bgImgObj = GameObject.Find("Image_BG");
+			Image bgImage = bgImgObj.GetComponent<Image>();
+			bgImage.sprite  = resPic;
 		}
 
 		// 結果タイム
